@@ -52,7 +52,7 @@ public class AnalayticsManagerScript : MonoBehaviour
         AnalyticsEvent.LevelStart(level + (chapter - 1) * 15, levelStartData);
     }
 
-    public void LevelEndEvent(int chapter, int level, int deathCount, GameMode mode, bool checkPointEnabled, bool success)
+    public void LevelEndEvent(int chapter, int level, int deathCount, GameMode mode, bool checkPointEnabled, bool success = true)
     {
         Dictionary<string, object> levelEndData = new Dictionary<string, object>();
         if (mode == GameMode.Normal)

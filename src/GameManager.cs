@@ -131,6 +131,7 @@ public class GameManager : MonoBehaviour
             // Destroy in ResetLevels is deferred to the end of the frame, so older children may
             // still be present, which is why the last child is used rather than the first.
             GameObject t = Instantiate(Resources.Load<GameObject>("Levels/" + CurrentChapterInt + "/" + CurrentLevelInt), CurrentChapter);
+            GetBoss(t.transform);
             LevelData l = CurrentChapter.GetChild(CurrentChapter.childCount - 1).GetComponent<LevelData>();
 
             timer = l.timerToBeat;

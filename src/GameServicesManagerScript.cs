@@ -1,6 +1,5 @@
 using UnityEngine;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.Utility;
 using System;
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine.UI;
 using System.Reflection;
 using System.Collections.Generic;
-using UnityEngine.UI.Extensions;
 
 public class HomeCanvasAnimations : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
 using UnityEngine.UI;
-using VoxelBusters.Utility;
 using System;
 
 /// <summary>

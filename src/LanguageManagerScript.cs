@@ -207,7 +207,7 @@ public class LanguageManagerScript : MonoBehaviour {
     /// speedrunLocked matters only for SpeedRun and defaults to true, so callers that leave it out
     /// get the locked text. Any other mode returns an empty string.
     /// </summary>
-    public string GetLevelSelectionTitleText(GameMode mode, bool speedrunLocked = true)
+    public string GetLevelSelectionTitleText(GameMode mode = GameMode.Hard, bool speedrunLocked = true)
     {
         if(mode == GameMode.Hard)
         {

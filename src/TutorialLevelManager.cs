@@ -87,8 +87,8 @@ public class TutorialLevelManager : MonoBehaviour
         text1.GetComponent<TextMesh>().text = LanguageManagerScript.Instance.GetTutorialText(1);
         text2.GetComponent<TextMesh>().text = LanguageManagerScript.Instance.GetTutorialText(2);
         text3.GetComponent<TextMesh>().text = LanguageManagerScript.Instance.GetTutorialText(3);
-        // Checkpoints are active only in CHAPTER mode.
-        if (GameManager.Instance.gameMode == GameManager.GameMode.CHAPTER)
+        // Checkpoints are active only in the chapter (Hard) mode.
+        if (GameManager.Instance.gameMode == GameMode.Normal)
         {
             checkPoint1.gameObject.SetActive(true);
             checkPoint2.gameObject.SetActive(true);

@@ -1,0 +1,10 @@
+/// <summary>
+/// What a rewarded ad grants once it closes.
+/// </summary>
+public enum RewardAdType
+{
+    None,
+    Lives,
+    Checkpoint,
+    Skip
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using VoxelBusters.NativePlugins;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds the example's scene on a fresh device (its own PlayerPrefs file, nothing bought) and
+/// checks at the end that no script threw.
+/// </summary>
+public abstract class SceneTest : IDisposable
+{
+    protected readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+    protected readonly List<string> log = new List<string>();
+
+    protected SceneTest()
+    {
+        NPBinding.Reset();
+        Engine.Output = log.Add;
+    }
+
+    /// <summary>Starts the game (again, on the same saved data) and waits past the splash.</summary>
+    protected void Launch()
+    {
+        SceneBuilder.Build(prefs);
+        Engine.Run(3.5f);
+    }
+
+    protected static void Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Host.Execute(command);
+        }
+    }
+
+    public void Dispose()
+    {
+        Engine.Output = Console.WriteLine;
+        File.Delete(prefs);
+        Assert.Empty(Engine.Errors);
+    }
+}
