@@ -498,13 +498,14 @@ public static class SceneBuilder
         Transform languageScreen = Hide(UI(canvas, "LanguageSelectionScreen"));
         Label(languageScreen, "Title");
         Transform entries = UI(languageScreen, "Languages");
+        string[] names = { "English", "français", "Deutsche", "italiano", "Português", "русский", "Español", "Türk", "日本語", "简体中文", "中國傳統的", "한국어" };
         for (int i = 0; i < 12; i++)
         {
             int index = i;
             Transform entry = Btn(entries, "Language" + i, () => home.LanguageChangeClick(index)).transform;
             Transform unselected = UI(entry, "Unselected");
             Img(unselected, "Mark");
-            Label(unselected, "Name");
+            Label(unselected, "Name", names[i]);
             Img(Hide(UI(entry, "Selected")), "Mark");
         }
         anim.languageParent = entries;
