@@ -280,10 +280,11 @@ public static class Host
         LivesManagerScript lives = LivesManagerScript.Instance;
         SpeedPlayer player = SpeedPlayer.Instance;
         return string.Format(Invariant,
-            "screen={0} mode={1} chapter={2} level={3} lives={4} stars={5} deaths={6} timer={7:F2} player=({8:F2}, {9:F2}) playing={10}",
+            "screen={0} mode={1} chapter={2} level={3} lives={4} stars={5} deaths={6} timer={7:F2} player=({8:F2}, {9:F2}) playing={10} camera=({11:F2}, {12:F2})",
             gm.androidBackHandler.currentScreen, gm.gameMode, gm.CurrentChapterInt, gm.CurrentLevelInt,
             lives.infiniteLives ? "infinite" : lives.currentLives.ToString(Invariant),
             gm.gameMode == GameMode.SpeedRun ? ui.speedRunCoinCount : ui.currentCoinCount, ui.deathCount, ui.secondsToComplete,
-            player.transform.position.x, player.transform.position.y, player.isPlaying);
+            player.transform.position.x, player.transform.position.y, player.isPlaying,
+            Camera.main.transform.position.x, Camera.main.transform.position.y);
     }
 }
