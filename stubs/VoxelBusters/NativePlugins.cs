@@ -1,6 +1,7 @@
 // Stand-in for the VoxelBusters Native Plugins (namespace VoxelBusters.NativePlugins): billing and
 // game services. The store answers unpaid: a buy finishes FAILED, a restore finds no transaction,
-// and only a test's own call (Billing.MarkPurchasedForTest, internal) may mark a product bought.
+// and only a test's own call (Billing.MarkPurchasedForTest / RecordTransactionForTest, internal)
+// may record a transaction, which a restore then answers.
 // Game services sign in a local player, keep reported scores and progress and answer done; the
 // leaderboard and achievement views print that they opened and close. Answers come on the next frame.
 using System;
@@ -68,17 +69,26 @@ namespace VoxelBusters.NativePlugins
         public static event TransactionCompletion DidFinishProductPurchaseEvent;
         public static event RestoreCompletion DidFinishRestoringPurchasesEvent;
 
-        readonly HashSet<string> purchased = new HashSet<string>();
+        readonly List<BillingTransaction> transactions = new List<BillingTransaction>();
 
         /// <summary>For a test's own use only: the store records the product as bought.</summary>
-        internal void MarkPurchasedForTest(string productIdentifier) => purchased.Add(productIdentifier);
+        internal void MarkPurchasedForTest(string productIdentifier) => RecordTransactionForTest(new BillingTransaction
+        {
+            ProductIdentifier = productIdentifier,
+            TransactionState = eBillingTransactionState.PURCHASED,
+            VerificationState = eBillingTransactionVerificationState.SUCCESS
+        });
+
+        /// <summary>For a test's own use only: a transaction the store keeps and a restore answers.</summary>
+        internal void RecordTransactionForTest(BillingTransaction transaction) => transactions.Add(transaction);
 
         public void RequestForBillingProducts(BillingProduct[] products)
         {
             Engine.After(0, () => DidFinishRequestForBillingProductsEvent?.Invoke(products, null));
         }
 
-        public bool IsProductPurchased(BillingProduct product) => product != null && purchased.Contains(product.ProductIdentifier);
+        public bool IsProductPurchased(BillingProduct product) => product != null && transactions.Exists(t => t.ProductIdentifier == product.ProductIdentifier
+            && t.TransactionState == eBillingTransactionState.PURCHASED && t.VerificationState == eBillingTransactionVerificationState.SUCCESS);
 
         public void BuyProduct(BillingProduct product)
         {
@@ -95,8 +105,9 @@ namespace VoxelBusters.NativePlugins
 
         public void RestorePurchases()
         {
-            Debug.Log("[Billing] restore: no transaction found");
-            Engine.After(0, () => DidFinishRestoringPurchasesEvent?.Invoke(new BillingTransaction[0], null));
+            Debug.Log("[Billing] restore: " + transactions.Count + " transaction(s) found");
+            BillingTransaction[] found = transactions.ToArray();
+            Engine.After(0, () => DidFinishRestoringPurchasesEvent?.Invoke(found, null));
         }
     }
 
