@@ -264,6 +264,25 @@ public static class Host
         {
             text.Append(" [not interactable]");
         }
+        SpriteRenderer sprite = t.GetComponent<SpriteRenderer>();
+        if (sprite != null)
+        {
+            text.Append(" color=").Append(Hex(sprite.color)).Append(string.Format(Invariant, " at ({0:F2}, {1:F2})", t.position.x, t.position.y));
+        }
+        if (t.localScale.x != 1)
+        {
+            text.Append(string.Format(Invariant, " scale={0:F2}", t.localScale.x));
+        }
+        AudioSource source = t.GetComponent<AudioSource>();
+        if (source != null)
+        {
+            text.Append(source.mute ? " [muted]" : "").Append(source.isPlaying ? " [playing]" : "");
+        }
+        Camera camera = t.GetComponent<Camera>();
+        if (camera != null)
+        {
+            text.Append(" background=").Append(Hex(camera.backgroundColor));
+        }
         text.Append('\n');
         for (int i = 0; i < t.childCount; i++)
         {
