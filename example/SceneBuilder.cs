@@ -210,15 +210,16 @@ public static class SceneBuilder
         Transform t = Root("Background", typeof(BgParent));
         Obj(t, "Tiles");
         BgParent bg = t.GetComponent<BgParent>();
-        GameObject Prefab(string name, Vector3 scale)
+        GameObject Prefab(string name, Vector3 scale, params Type[] types)
         {
-            Transform p = Root(name, typeof(SpriteRenderer));
+            Transform p = Root(name, types);
             p.localScale = scale;
             Engine.MakeAsset(p.gameObject);
             return p.gameObject;
         }
-        bg.boxPrefab = Prefab("Box", new Vector3(4.5f, 4.5f, 1));
-        bg.stripePrefab = Prefab("Stripe", new Vector3(4, 40, 1));
+        bg.boxPrefab = Prefab("Box", new Vector3(4.5f, 4.5f, 1), typeof(SpriteRenderer));
+        bg.stripePrefab = Prefab("Stripe", new Vector3(4, 40, 1), typeof(SpriteRenderer));
+        // A triangle tile is drawn by its two halves.
         bg.trianglePrefab = Prefab("Triangle", Vector3.one);
         Obj(bg.trianglePrefab.transform, "Top", typeof(SpriteRenderer));
         Obj(bg.trianglePrefab.transform, "Bottom", typeof(SpriteRenderer));
@@ -494,18 +495,21 @@ public static class SceneBuilder
         settings.controlTypeParent = controlTypes;
         home.SettingsScreen = settingsScreen;
 
-        // Language: child 1 holds the twelve entries (0 unselected, 1 selected mark).
+        // Language: child 1 holds the twelve entries (0 unselected, 1 selected: a mark and the name).
         Transform languageScreen = Hide(UI(canvas, "LanguageSelectionScreen"));
         Label(languageScreen, "Title");
         Transform entries = UI(languageScreen, "Languages");
+        string[] names = { "English", "français", "Deutsche", "italiano", "Português", "русский", "Español", "Türk", "日本語", "简体中文", "中國傳統的", "한국어" };
         for (int i = 0; i < 12; i++)
         {
             int index = i;
             Transform entry = Btn(entries, "Language" + i, () => home.LanguageChangeClick(index)).transform;
             Transform unselected = UI(entry, "Unselected");
             Img(unselected, "Mark");
-            Label(unselected, "Name");
-            Img(Hide(UI(entry, "Selected")), "Mark");
+            Label(unselected, "Name", names[i]);
+            Transform selected = Hide(UI(entry, "Selected"));
+            Img(selected, "Mark");
+            Label(selected, "Name", names[i]);
         }
         anim.languageParent = entries;
         settings.languageParent = entries;
@@ -578,7 +582,8 @@ public static class SceneBuilder
         anim.premiumRemoveAds = Label(premium, "RemoveAds");
         anim.premiumSkull3 = Img(premium, "Skull3");
         anim.premiumFreeCheckpoint = Label(premium, "FreeCheckpoints");
-        anim.premiumBuy = LabelledBtn(premium, "Buy", () => ui.BuyInfiniteLivesClick());
+        anim.premiumBuy = Btn(premium, "Buy", () => ui.BuyInfiniteLivesClick());
+        Label(anim.premiumBuy.transform, "Label", "Buy");
         gm.premiumScreen = premium;
 
         Transform adPopUp = Hide(UI(canvas, "AdPopUpScreen"));
