@@ -37,6 +37,13 @@ public abstract class SceneTest : IDisposable
         }
     }
 
+    /// <summary>From the home screen to a level of the chapter, through the chapter and level buttons.</summary>
+    protected static void PlayLevel(int chapter, int level)
+    {
+        Run("click UIScript.PlayButtonClick", "wait 0.5", "press HomeCanvas/ChapterSelectionScreen/Chapters/" + (chapter - 1), "wait 0.5",
+            "press HomeCanvas/LevelSelectionScreen/Levels/" + (chapter - 1) + "/" + (level - 1), "wait 1");
+    }
+
     public void Dispose()
     {
         Engine.Output = Console.WriteLine;
