@@ -61,9 +61,10 @@ public class ServicesTests : SceneTest
         Run("press GameCanvas/CheckPointButton");
         Assert.True(GameManager.Instance.checkPointEnabled);
         Assert.DoesNotContain(log, l => l.StartsWith("[Tapdaq] showing"));
+        int lives = LivesManagerScript.Instance.currentLives;
         RunAtHalfSpeed();
         DieOnTheSpike();
-        Assert.Contains("lives=infinite", Host.State());
+        Assert.Equal(lives, LivesManagerScript.Instance.currentLives);
     }
 
     static BillingTransaction Transaction(string product, eBillingTransactionState state, eBillingTransactionVerificationState verified) =>
