@@ -613,6 +613,7 @@ public class HomeScreenScript : MonoBehaviour
 
     public void ShowTimerLevelSelection()
     {
+        GameManager.Instance.androidBackHandler.currentScreen = CurrentScreen.Level;
         GameManager.Instance.gameMode = GameMode.Timed;
         InitChapter();
         LevelSelectionScreen.gameObject.SetActive(true);
