@@ -147,6 +147,7 @@ public static class Host
         {
             Report(e.InnerException);
         }
+        Engine.EndFrame();
     }
 
     /// <summary>Taps the Button at the path; a hidden or non-interactable one does nothing.</summary>
@@ -172,6 +173,7 @@ public static class Host
             {
                 Report(e);
             }
+            Engine.EndFrame();
         }
     }
 
