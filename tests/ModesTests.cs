@@ -247,6 +247,11 @@ public class ModesTests : SceneTest
         Assert.Equal(CurrentScreen.Chapter, Screen);
         Assert.False(Shown("PopupCanvas/ChapterCompletionScreen"));
         Assert.False(Host.Find("HomeCanvas/ChapterSelectionScreen/Chapters/3").GetComponent<Button>().interactable);
+
+        // The run now offered starts clear of the door the player last stood at.
+        Run("press HomeCanvas/ChapterSelectionScreen/Chapters/0", "wait 0.5", "press " + Levels + "TopSegment/SpeedRun", "wait 0.5",
+            "press " + Levels + "SpeedRun/Record/Play", "wait 1.5", "key escape");
+        Assert.Equal(CurrentScreen.SpeedRunQuitScreen, Screen);
     }
 
     [Fact]
