@@ -207,7 +207,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal bool done, endOfFrame;
+        internal bool done, endOfFrame, yieldedAtEndOfFrame;
         internal int frame;
         internal double resumeAt;
         internal Coroutine waitingFor;
