@@ -145,7 +145,7 @@ public static class Host
         }
         catch (TargetInvocationException e)
         {
-            Report(e.InnerException);
+            Engine.Report(e.InnerException);
         }
         Engine.EndFrame();
     }
@@ -171,7 +171,7 @@ public static class Host
             }
             catch (Exception e)
             {
-                Report(e);
+                Engine.Report(e);
             }
             Engine.EndFrame();
         }
@@ -217,14 +217,8 @@ public static class Host
         }
         catch (Exception e)
         {
-            Report(e);
+            Engine.Report(e);
         }
-    }
-
-    static void Report(Exception e)
-    {
-        Engine.Errors.Add(e);
-        Print(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
     }
 
     public static void Show(string path)

@@ -14,22 +14,6 @@ public class ModesTests : SceneTest
     static string Label(string path) => Host.Find(path).GetComponent<Text>().text;
     static bool Shown(string path) => Host.Find(path).gameObject.activeInHierarchy;
 
-    /// <summary>Opens the chapter's level grid, on the given tab.</summary>
-    static void OpenChapter(int chapter, string tab = null)
-    {
-        Run("click UIScript.PlayButtonClick", "wait 0.5", "press HomeCanvas/ChapterSelectionScreen/Chapters/" + (chapter - 1), "wait 0.5");
-        if (tab != null)
-        {
-            Run("press " + Levels + "TopSegment/" + tab, "wait 0.5");
-        }
-    }
-
-    static void PlayLevel(int chapter, int level, string tab = null)
-    {
-        OpenChapter(chapter, tab);
-        Run("press " + Levels + (tab == "Cruel" ? "TimedLevels/" : "Levels/") + (chapter - 1) + "/" + (level - 1), "wait 1.5");
-    }
-
     /// <summary>From a stand at the reset point: runs to just before the spike, stops and jumps into
     /// it; back at the reset point, standing, once respawned.</summary>
     static void Die()
@@ -113,6 +97,7 @@ public class ModesTests : SceneTest
         Prefs.SetTimedLevelUnlocked(1, 1);
         Launch();
         PlayLevel(1, 1, "Cruel");
+        Run("wait 0.5");
         const string timer = "GameCanvas/UI/InGameOtherMode/TimedMode/Timer";
         Assert.Equal(GameMode.Timed, GameManager.Instance.gameMode);
         Assert.InRange(int.Parse(Label(timer).Substring(3, 2)), 13, 14);
@@ -144,7 +129,7 @@ public class ModesTests : SceneTest
         Prefs.SetTimedLevelUnlocked(1, 1);
         Launch();
         PlayLevel(1, 1, "Cruel");
-        Run("wait 12", "press GameCanvas/UI/Pause", "wait 2");
+        Run("wait 12.5", "press GameCanvas/UI/Pause", "wait 2");
         Assert.Equal(CurrentScreen.Pause, Screen);
         Assert.False(SpeedPlayer.Instance.isPlaying);
         Assert.False(AudioManager.Instance.BeepSFX.isPlaying);

@@ -20,8 +20,7 @@ public abstract class PlayTest : SceneTest
             saved?.Invoke(PlayerPrefManager.Instance);
             Launch();
         }
-        Run("click UIScript.PlayButtonClick", "wait 0.5", "press HomeCanvas/ChapterSelectionScreen/Chapters/0", "wait 0.5",
-            "press HomeCanvas/LevelSelectionScreen/Levels/0/" + (level - 1), "wait 1");
+        PlayLevel(1, level);
     }
 
     /// <summary>Runs frames until the player has reached x.</summary>

@@ -37,11 +37,21 @@ public abstract class SceneTest : IDisposable
         }
     }
 
-    /// <summary>From the home screen to a level of the chapter, through the chapter and level buttons.</summary>
-    protected static void PlayLevel(int chapter, int level)
+    /// <summary>From the home screen to the chapter's level grid, on the given tab.</summary>
+    protected static void OpenChapter(int chapter, string tab = null)
     {
-        Run("click UIScript.PlayButtonClick", "wait 0.5", "press HomeCanvas/ChapterSelectionScreen/Chapters/" + (chapter - 1), "wait 0.5",
-            "press HomeCanvas/LevelSelectionScreen/Levels/" + (chapter - 1) + "/" + (level - 1), "wait 1");
+        Run("click UIScript.PlayButtonClick", "wait 0.5", "press HomeCanvas/ChapterSelectionScreen/Chapters/" + (chapter - 1), "wait 0.5");
+        if (tab != null)
+        {
+            Run("press HomeCanvas/LevelSelectionScreen/TopSegment/" + tab, "wait 0.5");
+        }
+    }
+
+    /// <summary>From the home screen to a level of the chapter, through the chapter and level buttons.</summary>
+    protected static void PlayLevel(int chapter, int level, string tab = null)
+    {
+        OpenChapter(chapter, tab);
+        Run("press HomeCanvas/LevelSelectionScreen/" + (tab == "Cruel" ? "TimedLevels/" : "Levels/") + (chapter - 1) + "/" + (level - 1), "wait 1");
     }
 
     public void Dispose()
