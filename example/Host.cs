@@ -116,9 +116,15 @@ public static class Host
         return null;
     }
 
-    /// <summary>What a scene button's On Click does: a public handler of the scene's component of that type.</summary>
+    /// <summary>What a scene button's On Click does: a handler, with its argument, that one of the scene's
+    /// buttons calls (SceneBuilder.ClickHandlers), on the scene's component of that type.</summary>
     public static void Click(string handler, string arg = null)
     {
+        if (Array.IndexOf(SceneBuilder.ClickHandlers, arg == null ? handler : handler + " " + arg) < 0)
+        {
+            Print("no handler " + handler);
+            return;
+        }
         int dot = handler.LastIndexOf('.');
         Type type = typeof(GameManager).Assembly.GetType(handler.Substring(0, dot));
         Component target = type == null ? null : FindComponent(type);

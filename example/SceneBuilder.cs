@@ -18,6 +18,35 @@ public static class SceneBuilder
 
     static readonly Sprite Blank = new Sprite { name = "blank" };
 
+    /// <summary>
+    /// What the On Click of the buttons built below calls, with its argument: all that the start's
+    /// click reaches.
+    /// </summary>
+    public static readonly string[] ClickHandlers =
+    {
+        "GameManager.CheckAndShowPauseScreen", "UIScript.ResetButtonClick", "CheckPointSkipManagerScript.ButtonClick",
+        "UIScript.PlayButtonClick", "UIScript.SettingsButtonClick", "UIScript.LivesButtonClick",
+        "UIScript.CasualSegmentClick", "UIScript.TimedSegmentClick", "UIScript.SpeedRunSegmentClick", "UIScript.HomeFromLevelClick",
+        "UIScript.PrevChapButtonClick", "UIScript.NextChapButtonClick", "UIScript.HomeFromDemo", "UIScript.PremiumButtonClick",
+        "UIScript.SpeedRunButtonClick", "UIScript.SpeedRunChapterClick 4",
+        "SettingsScript.SFXButtonClick", "SettingsScript.MusicButtonClick", "SettingsScript.HapticButtonClick",
+        "SettingsScript.RestorePurchaseButtonClick", "SettingsScript.CreditsClick", "UIScript.MoreGamesClick",
+        "SettingsScript.LanguageSelectionClick", "SettingsScript.ChangeControlTypeClick",
+        "HomeScreenScript.LanguageChangeClick 0", "HomeScreenScript.LanguageChangeClick 1", "HomeScreenScript.LanguageChangeClick 2",
+        "HomeScreenScript.LanguageChangeClick 3", "HomeScreenScript.LanguageChangeClick 4", "HomeScreenScript.LanguageChangeClick 5",
+        "HomeScreenScript.LanguageChangeClick 6", "HomeScreenScript.LanguageChangeClick 7", "HomeScreenScript.LanguageChangeClick 8",
+        "HomeScreenScript.LanguageChangeClick 9", "HomeScreenScript.LanguageChangeClick 10", "HomeScreenScript.LanguageChangeClick 11",
+        "SettingsScript.BackFromLanguageClick", "HomeScreenScript.BackFromCreditsScreen",
+        "UIScript.OpenURLButtonClick https://twitter.com/", "UIScript.OpenURLButtonClick https://example.com/",
+        "UIScript.ClaimFreeLivesButtonClick", "UIScript.WatchVideoButtonClick", "UIScript.BackFromLivesScreenButtonClick",
+        "UIScript.BackFromPremiumScreen", "UIScript.BuyInfiniteLivesClick", "UIScript.ShowInterstitialClick",
+        "UIScript.ResumeButtonClick", "GameManager.ClosePauseScreen false", "UIScript.RateUsClick",
+        "UIScript.HomeFromChapterAndGameCompletion", "UIScript.HomeFromDemoCompletion", "UIScript.DemoQuitNo", "UIScript.DemoQuitYes",
+        "UIScript.SpeedRunCompletionToHome", "UIScript.SpeedRunQuitNo", "UIScript.SpeedRunQuitYes",
+        "LevelCompletionScript.HomeClick", "LevelCompletionScript.RestartClick", "LevelCompletionScript.NextClick",
+        "GameServicesManagerScript.ShowLeaderBoard", "GameServicesManagerScript.ShowAchievements"
+    };
+
     /// <summary>Builds the scene with PlayerPrefs kept at prefsPath and wakes it (Awake, OnEnable).</summary>
     public static void Build(string prefsPath)
     {
@@ -524,6 +553,8 @@ public static class SceneBuilder
         Transform group = UI(credits, "Group");
         Label(group, "Design", "Design and code");
         Label(group, "Music", "Music");
+        Btn(credits, "Twitter", () => ui.OpenURLButtonClick("https://twitter.com/"));
+        Btn(credits, "Website", () => ui.OpenURLButtonClick("https://example.com/"));
         anim.creditsGroupParent = group;
         home.CreditsScreen = credits;
 

@@ -805,7 +805,7 @@ public class GameManager : MonoBehaviour
     public void CloseLivesScreen()
     {
         TweenAnimations.Instance.BlackScreenAndFade(-1);
-        GameManager.Instance.androidBackHandler.currentScreen = CurrentScreen.Level;
+        GameManager.Instance.androidBackHandler.currentScreen = HomeScreenScript.Instance.HomeScreen.gameObject.activeInHierarchy ? CurrentScreen.Home : CurrentScreen.Level;
         livesScreen.gameObject.SetActive(false);
         if (premiumScreen.gameObject.activeSelf)
         {

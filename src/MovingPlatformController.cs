@@ -75,9 +75,11 @@ public class MovingPlatformController : MonoBehaviour
         List<PlayerController> found = new List<PlayerController>();
         Bounds bounds = GetComponent<BoxCollider2D>().bounds;
         float rayLength = skinWidth * 2 + Mathf.Abs(move.y);
-        for (int i = 0; i < 4; i++)
+        // Rays less than a quarter unit apart, so a passenger narrower than the platform is met anywhere on it.
+        int rayCount = (int)(bounds.size.x * 4) + 2;
+        for (int i = 0; i < rayCount; i++)
         {
-            Vector2 origin = new Vector2(bounds.min.x + bounds.size.x * i / 3, bounds.max.y - skinWidth);
+            Vector2 origin = new Vector2(bounds.min.x + bounds.size.x * i / (rayCount - 1), bounds.max.y - skinWidth);
             RaycastHit2D hit = Physics2D.Raycast(origin, Vector2.up, rayLength, passengerMask);
             if (hit)
             {

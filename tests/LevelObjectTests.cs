@@ -10,8 +10,8 @@ public class LevelObjectTests : PlayTest
         // The boss has set off along its path.
         Assert.True(Level.Find("Boss").position.x < 181);
         Run("slider 50");
-        RunTo(93);
-        // The moving platform carries a player standing still on it.
+        RunTo(94.5f);
+        // The moving platform carries a player standing still at its middle.
         Run("slider 0", "wait 0.1");
         Transform platform = Level.Find("MovingPlatform");
         float offset = Player.transform.position.x - platform.position.x;

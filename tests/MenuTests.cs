@@ -76,5 +76,10 @@ public class MenuTests : SceneTest
         Run("key escape", "key escape");
         Assert.Equal(CurrentScreen.Home, back.currentScreen);
         Assert.Contains(AndroidJavaObject.Calls, c => c.EndsWith("moveTaskToBack(True)"));
+
+        // The lives screen closed over the home screen leaves the back key on home.
+        Run("click UIScript.LivesButtonClick", "wait 0.5", "press PopupCanvas/LivesScreen/Back", "wait 0.5", "key escape");
+        Assert.Equal(2, AndroidJavaObject.Calls.FindAll(c => c.EndsWith("moveTaskToBack(True)")).Count);
+        Assert.True(Find("HomeCanvas/HomeScreen").gameObject.activeSelf);
     }
 }
