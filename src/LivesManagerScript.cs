@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using UnityEngine;
 
@@ -31,6 +32,13 @@ public class LivesManagerScript : MonoBehaviour
         currentLives = PlayerPrefManager.Instance.GetLives(maxLives);
         UIScript.Instance.UpdateLivesInUI(currentLives, maxLives);
         UIScript.Instance.InitializeClaimLivesUI();
+        // A countdown from a claim before this start goes on for what the clock leaves of it.
+        TimeSpan since = DateTime.UtcNow - PlayerPrefManager.Instance.GetFreeLivesClaimTime();
+        float left = regenerateTime - (float)since.TotalSeconds;
+        if (left > 0)
+        {
+            RegenerateLives(left);
+        }
         if (PlayerPrefManager.Instance.GetPurchasedStatus())
         {
             UIScript.Instance.DisableAdsAndLives(true);
@@ -66,6 +74,7 @@ public class LivesManagerScript : MonoBehaviour
     {
         currentLives += freeLives;
         SaveLives();
+        PlayerPrefManager.Instance.SetFreeLivesClaimTime(DateTime.UtcNow);
         RegenerateLives();
     }
 
@@ -77,20 +86,20 @@ public class LivesManagerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Free lives can be claimed again once the countdown ends.
+    /// Free lives can be claimed again once the countdown ends, after the given seconds or else
+    /// the whole regenerateTime.
     /// </summary>
-    public void RegenerateLives()
+    public void RegenerateLives(float? time = null)
     {
         canClaimFreeLives = false;
         regenerating = true;
         UIScript.Instance.InitializeRegeneratingLivesUI();
         StopAllCoroutines();
-        StartCoroutine(Regenerate());
+        StartCoroutine(Regenerate(time ?? regenerateTime));
     }
 
-    IEnumerator Regenerate()
+    IEnumerator Regenerate(float remaining)
     {
-        float remaining = regenerateTime;
         while (remaining > 0)
         {
             UIScript.Instance.UpdateRegenerateLivesTimer(remaining);

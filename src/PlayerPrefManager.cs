@@ -298,6 +298,20 @@ public class PlayerPrefManager : MonoBehaviour
         SetInt("Lives", lives);
     }
 
+    /// <summary>
+    /// The UTC time free lives were last claimed; year 1 when never.
+    /// </summary>
+    public System.DateTime GetFreeLivesClaimTime()
+    {
+        return new System.DateTime(long.Parse(PlayerPrefs.GetString("FreeLivesClaimTime", "0")));
+    }
+
+    public void SetFreeLivesClaimTime(System.DateTime time)
+    {
+        PlayerPrefs.SetString("FreeLivesClaimTime", time.Ticks.ToString());
+        PlayerPrefs.Save();
+    }
+
     public bool GetPurchasedStatus()
     {
         return GetBool("Purchased", false);

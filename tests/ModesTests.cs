@@ -53,8 +53,16 @@ public class ModesTests : SceneTest
         Assert.True(SpeedPlayer.Instance.transform.position.x > 15);
         Run("wait 600");
         Assert.True(Host.Find(Lives + "Free").GetComponent<Button>().interactable);
+
+        // A restart resumes the countdown by the clock, by which the claim is only seconds old.
         Launch();
         Assert.Equal(35, LivesManagerScript.Instance.currentLives);
+        Run("click UIScript.LivesButtonClick", "wait 0.5");
+        Assert.StartsWith("Free In", Label(Lives + "Free/Label"));
+        Assert.False(Host.Find(Lives + "Free").GetComponent<Button>().interactable);
+        Prefs.SetFreeLivesClaimTime(System.DateTime.UtcNow.AddSeconds(-601));
+        Launch();
+        Assert.True(Host.Find(Lives + "Free").GetComponent<Button>().interactable);
     }
 
     [Fact]
