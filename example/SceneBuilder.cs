@@ -362,6 +362,7 @@ public static class SceneBuilder
         anim.homeSubTitle3 = Label(titles, "SubTitle3");
         anim.homePlay = LabelledBtn(homeScreen, "Play", () => ui.PlayButtonClick());
         anim.homeSettings = Btn(homeScreen, "Settings", () => ui.SettingsButtonClick());
+        Btn(homeScreen, "Demo", () => ui.DemoGameButtonClick());
         Transform homeLives = UI(Btn(homeScreen, "Lives", () => ui.LivesButtonClick()).transform, "Panel");
         Img(homeLives, "Heart");
         ui.currentLivesInHome = Label(homeLives, "Count");

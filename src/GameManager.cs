@@ -92,6 +92,7 @@ public class GameManager : MonoBehaviour
     public void LoadLevel(int chapter, int level, bool restart = false)
     {
         boss = null;
+        CameraFollow.Instance.trackPlayer = true;
         if (gameMode == GameMode.Demo)
         {
             // Demo levels count up on every load, including restarts; RestartLevel subtracts one
@@ -104,12 +105,11 @@ public class GameManager : MonoBehaviour
 
             InitChapter();
 
-            LevelData l = CurrentChapter.GetChild(level - 1).GetComponent<LevelData>();
+            LevelData l = Instantiate(Resources.Load<GameObject>("Levels/" + chapter + "/" + level), CurrentChapter).GetComponent<LevelData>();
+            GetBoss(l.transform);
             HomeScreenScript.Instance.gameObject.SetActive(false);
             SpeedPlayer.Instance.isPlaying = false;
             SpeedPlayer.Instance.currentResetPos = l.playerResetPos;
-
-            CurrentChapter.GetChild(level - 1).gameObject.SetActive(true);
 
             UIScript.Instance.ResetGame(true);
             UIScript.Instance.SetLevelName("Demo " + currentDemoLevel.ToString());
@@ -118,7 +118,6 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            CameraFollow.Instance.trackPlayer = true;
             ResetLevels();
             CurrentLevelInt = level;
             CurrentChapterInt = chapter;

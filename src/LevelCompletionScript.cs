@@ -23,8 +23,8 @@ public class LevelCompletionScript : MonoBehaviour
         TimeSpan t = TimeSpan.FromSeconds(UIScript.Instance.secondsToComplete);
         panel.Find("Time").GetChild(1).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}:{2:D2}", t.Minutes, t.Seconds, Mathf.RoundToInt(t.Milliseconds / 10));
         panel.Find("Death").GetChild(1).GetComponent<Text>().text = UIScript.Instance.deathCount.ToString();
-        // LoadNextLevel goes on only in Hard mode, so Next is offered only there.
-        panel.Find("BottomPanel").GetChild(2).gameObject.SetActive(GameManager.Instance.gameMode == GameMode.Normal);
+        // LoadNextLevel goes on only in Hard and demo modes, so Next is offered only there.
+        panel.Find("BottomPanel").GetChild(2).gameObject.SetActive(GameManager.Instance.gameMode == GameMode.Normal || GameManager.Instance.gameMode == GameMode.Demo);
     }
 
     public void HomeClick()
