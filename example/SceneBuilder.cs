@@ -25,7 +25,7 @@ public static class SceneBuilder
     public static readonly string[] ClickHandlers =
     {
         "GameManager.CheckAndShowPauseScreen", "UIScript.ResetButtonClick", "CheckPointSkipManagerScript.ButtonClick",
-        "UIScript.PlayButtonClick", "UIScript.SettingsButtonClick", "UIScript.LivesButtonClick",
+        "UIScript.PlayButtonClick", "UIScript.SettingsButtonClick", "UIScript.DemoGameButtonClick", "UIScript.LivesButtonClick",
         "UIScript.CasualSegmentClick", "UIScript.TimedSegmentClick", "UIScript.SpeedRunSegmentClick", "UIScript.HomeFromLevelClick",
         "UIScript.PrevChapButtonClick", "UIScript.NextChapButtonClick", "UIScript.HomeFromDemo", "UIScript.PremiumButtonClick",
         "UIScript.SpeedRunButtonClick", "UIScript.SpeedRunChapterClick 4",

@@ -1,9 +1,10 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
-/// <summary>J1 start-up and J2 the menus and the back key.</summary>
+/// <summary>J1 start-up, J2 the menus and the back key, and J18 links.</summary>
 public class MenuTests : SceneTest
 {
     static Transform Find(string path) => Host.Find(path);
@@ -81,5 +82,18 @@ public class MenuTests : SceneTest
         Run("click UIScript.LivesButtonClick", "wait 0.5", "press PopupCanvas/LivesScreen/Back", "wait 0.5", "key escape");
         Assert.Equal(2, AndroidJavaObject.Calls.FindAll(c => c.EndsWith("moveTaskToBack(True)")).Count);
         Assert.True(Find("HomeCanvas/HomeScreen").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void EachLinkOpensItsAddressAndOnlyATwitterLinkOfTheCreditsLogsItsClick()
+    {
+        Launch();
+        Run("click UIScript.SettingsButtonClick", "wait 0.5");
+        log.Clear();
+        Run("press HomeCanvas/SettingsScreen/Buttons/MoreGames", "press PopupCanvas/BottomOverlayPanel/RateUs",
+            "click SettingsScript.CreditsClick", "wait 0.5", "press HomeCanvas/CreditsScreen/Website", "press HomeCanvas/CreditsScreen/Twitter");
+        Assert.Equal(4, log.Count(l => l.StartsWith("[Application] OpenURL https://")));
+        Assert.Equal(new[] { "[Analytics] More Games", "[Analytics] Rate Us", "[Analytics] Credits", "[Analytics] Twitter" },
+            log.Where(l => l.StartsWith("[Analytics]")));
     }
 }

@@ -190,6 +190,16 @@ public class ModesTests : SceneTest
         Assert.Equal(-1, Prefs.GetSpeedRunTime(4));
         Run("press " + end + "Done", "wait 0.5");
         Assert.Equal(CurrentScreen.Chapter, Screen);
+
+        // A run slower than the best leaves the best saved as it was.
+        Prefs.SetSpeedRunData(100, 2, 30, 1);
+        Launch();
+        OpenChapter(1, "SpeedRun");
+        Run("press " + Levels + "SpeedRun/Record/Play", "wait 1", "slider 50", "wait 170");
+        Assert.Equal(CurrentScreen.SpeedRunCompletion, Screen);
+        Assert.Equal("45", Label(end + "Stars/Current"));
+        Assert.Equal("0:01:40:00", Label(end + "Time/Best"));
+        Assert.Equal((100, 2, 30), (Prefs.GetSpeedRunTime(1), Prefs.GetSpeedRunDeath(1), Prefs.GetSpeedRunStars(1)));
     }
 
     [Fact]

@@ -90,7 +90,18 @@ public class PlayTests : PlayTest
         Assert.Equal(1, UIScript.Instance.currentCoinCount);
         Assert.False(Level.Find("Star").gameObject.activeSelf);
 
-        Run("pointer up slider", "wait 1.5");
+        // In the frame the player is back at the reset point, the movers have restarted from where the level places them.
+        Run("pointer up slider");
+        for (int i = 0; i < 120 && Player.transform.position.x > 0; i++)
+        {
+            Engine.Step();
+        }
+        Transform asset = Resources.Load<GameObject>("Levels/1/2").transform;
+        foreach (string mover in new[] { "MovingPlatform", "MovingSpike", "MoveAndRotator" })
+        {
+            Assert.Equal(asset.Find(mover).localPosition, Level.Find(mover).localPosition);
+        }
+        Run("wait 1.5");
         Assert.Equal(new Vector3(0, 0.5f, 0), Player.transform.position);
         Assert.True(Player.isPlaying);
         Assert.Equal("1", Label("GameCanvas/UI/InGameOtherMode/Death/Count").text);

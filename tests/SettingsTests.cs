@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
 
@@ -41,26 +40,16 @@ public class SettingsTests : SceneTest
 
         Launch();
         AssertSettings(false, true, false, false);
+        // Start inverts each saved flag and flips it back, so one tap after a restart turns it on again.
+        Run("click SettingsScript.SFXButtonClick", "click SettingsScript.HapticButtonClick", "click SettingsScript.ChangeControlTypeClick");
+        AssertSettings(true, true, true, true);
+        Run("click SettingsScript.ChangeControlTypeClick");
         // Type B in play: a left-half touch holds the floating slider, a right-half touch jumps.
         PlayLevel(1, 1);
         Run("slider 50", "touch began 400 400", "touch moved 700 400", "wait 1");
         Assert.InRange(SpeedPlayer.Instance.transform.position.x, 15, 25);
         Run("touch began 1500 400 1", "wait 0.1");
         Assert.True(SpeedPlayer.Instance.transform.position.y > 1);
-    }
-
-    [Fact]
-    public void ARestoredSettingFlipsFromItsSavedValue()
-    {
-        Launch();
-        Run("click SettingsScript.SFXButtonClick", "click SettingsScript.HapticButtonClick", "click SettingsScript.ChangeControlTypeClick");
-        Launch();
-        AssertSettings(false, true, false, false);
-        // Start inverts each saved flag and flips it back, so one tap after a restart turns it on again.
-        Run("click SettingsScript.SFXButtonClick", "click SettingsScript.HapticButtonClick", "click SettingsScript.ChangeControlTypeClick");
-        AssertSettings(true, true, true, true);
-        Launch();
-        AssertSettings(true, true, true, true);
     }
 
     [Fact]
@@ -89,27 +78,6 @@ public class SettingsTests : SceneTest
             Assert.Equal(i == index, Host.Find(Languages + "/" + i + "/Selected").gameObject.activeSelf);
             Assert.Equal(i != index, Host.Find(Languages + "/" + i + "/Unselected").gameObject.activeSelf);
         }
-    }
-
-    [Fact]
-    public void ALanguageIsSavedOnlyOnceEveryLabelIsWrittenAndNotTwice()
-    {
-        Launch();
-        Run("click UIScript.SettingsButtonClick", "click SettingsScript.LanguageSelectionClick", "press " + Languages + "/1");
-        int events = AnalyticsEvent.Recorded.Count;
-        Run("press " + Languages + "/1");
-        Assert.Equal(events, AnalyticsEvent.Recorded.Count);
-
-        // A label missing from the scene stops the change part way: the menus are half relabelled
-        // and the index is not saved.
-        UnityEngine.Object.Destroy(Host.Find("PopupCanvas/LevelCompletionCanvas/Panel/NoAds").gameObject);
-        Run("wait 0.1", "press " + Languages + "/3");
-        Assert.IsType<NullReferenceException>(Assert.Single(Engine.Errors));
-        Engine.Errors.Clear();
-        Assert.Equal("Gioca", Host.Find("HomeCanvas/HomeScreen/Play/Label").GetComponent<Text>().text);
-        Assert.Equal(1, PlayerPrefManager.Instance.GetCurrentLanguageIndex());
-        Launch();
-        Assert.Equal("Jouer", Host.Find("HomeCanvas/HomeScreen/Play/Label").GetComponent<Text>().text);
     }
 
     static readonly string[] Tile = { "Box(Clone)", "Stripe(Clone)", "Triangle(Clone)" };

@@ -1,5 +1,5 @@
-// Stand-in for Unity Analytics (UnityEngine.Analytics): each event is recorded and printed with
-// its data; nothing is sent anywhere.
+// Stand-in for Unity Analytics (UnityEngine.Analytics): each event is printed with its data;
+// nothing is sent anywhere.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,12 +11,9 @@ namespace UnityEngine.Analytics
 
     public static class AnalyticsEvent
     {
-        public static readonly List<string> Recorded = new List<string>();
-
         static AnalyticsResult Record(string name, IDictionary<string, object> data = null)
         {
             string line = name + (data == null ? "" : " {" + string.Join(", ", data.Select(p => p.Key + ": " + p.Value)) + "}");
-            Recorded.Add(line);
             Debug.Log("[Analytics] " + line);
             return AnalyticsResult.Ok;
         }
