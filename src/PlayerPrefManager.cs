@@ -4,7 +4,7 @@ using UnityEngine;
 /// Saved progress and settings, kept in PlayerPrefs and saved on every change: per chapter and
 /// level the unlocked, completed and star state of Hard and Cruel, the speed-run records, current
 /// levels, language, sound, haptic and control settings, checkpoint and skip grants, lives, the
-/// purchase and the game-service sign-in.
+/// free-lives claim time, the purchase and the game-service sign-in.
 /// </summary>
 public class PlayerPrefManager : MonoBehaviour
 {
