@@ -302,6 +302,7 @@ public class BulletScript : MonoBehaviour
         if (init)
         {
             CancelInvoke();
+            StopAllCoroutines();
             for (int i = 0; i < activeBullets.Count; i++)
             {
                 activeBullets[i].transform.parent = bulletResetObj.transform;

@@ -35,9 +35,9 @@ public class FloatingControls : MonoBehaviour
     {
         sliderWidth = floatingSlider.sizeDelta.x;
 
-        // The moving box travels within ±boxWidth, which is 100 short of half... of the slider
+        // The moving box travels within ±boxWidth, which is 100 short of half of the slider
         // width on each side.
-        boxWidth = sliderWidth - 200;
+        boxWidth = sliderWidth / 2 - 100;
         
         floatingSliderBox = floatingSlider.transform.GetChild(1).GetComponent<RectTransform>();
         
@@ -186,7 +186,7 @@ public class FloatingControls : MonoBehaviour
         {
             floatingSlider.anchoredPosition = GetScreenPosFromInputPos(rightX - floatingSlider.sizeDelta.x / 2, currentPos.y + paddingAboveFinger);
         }
-        else if (currentPos.x < floatingSlider.sizeDelta.x / 2)
+        else if (currentPos.x < leftX + floatingSlider.sizeDelta.x / 2)
         {
             floatingSlider.anchoredPosition = GetScreenPosFromInputPos(floatingSlider.sizeDelta.x / 2 + leftX, currentPos.y + paddingAboveFinger);
         }

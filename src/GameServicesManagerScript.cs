@@ -187,7 +187,7 @@ public class GameServicesManagerScript : MonoBehaviour
             else
             {
                 Debug.Log(string.Format("Request to report progress of achievement with GID= {0} failed.", hardString));
-                Debug.Log(string.Format("Error= {0}.", progress));
+                Debug.Log(string.Format("Error= {0}.", _error));
             }
         });
     }
@@ -213,7 +213,7 @@ public class GameServicesManagerScript : MonoBehaviour
             else
             {
                 Debug.Log(string.Format("Request to report progress of achievement with GID= {0} failed.", cruelString));
-                Debug.Log(string.Format("Error= {0}.", 100));
+                Debug.Log(string.Format("Error= {0}.", _error));
             }
         });
     }
@@ -238,7 +238,7 @@ public class GameServicesManagerScript : MonoBehaviour
             else
             {
                 Debug.Log(string.Format("Request to report progress of achievement with GID= {0} failed.", speedString));
-                Debug.Log(string.Format("Error= {0}.", 100));
+                Debug.Log(string.Format("Error= {0}.", _error));
             }
         });
     }
@@ -265,7 +265,7 @@ public class GameServicesManagerScript : MonoBehaviour
             else
             {
                 Debug.Log(string.Format("Request to report progress of achievement with GID= {0} failed.", starsString));
-                Debug.Log(string.Format("Error= {0}.", progress));
+                Debug.Log(string.Format("Error= {0}.", _error));
             }
         });
     }
@@ -290,7 +290,7 @@ public class GameServicesManagerScript : MonoBehaviour
             else
             {
                 Debug.Log(string.Format("Request to report progress of achievement with GID= {0} failed.", speedDeathString));
-                Debug.Log(string.Format("Error= {0}.", 100));
+                Debug.Log(string.Format("Error= {0}.", _error));
             }
         });
     }
@@ -307,7 +307,7 @@ public class GameServicesManagerScript : MonoBehaviour
         {
             // When not signed in, this screen is not opened; a sign-in is started instead, and the
             // player must tap again afterwards.
-            NPBinding.GameServices.ShowLeaderboardUIWithGlobalID("com.talmera.ssr", eLeaderboardTimeScope.ALL_TIME, (string _error) =>
+            NPBinding.GameServices.ShowLeaderboardUIWithGlobalID(leaderStars, eLeaderboardTimeScope.ALL_TIME, (string _error) =>
             {
                 // Block is called after leaderboard is dismissed
                 Debug.Log("Leaderboard view dismissed.");

@@ -506,8 +506,9 @@ public class HomeScreenScript : MonoBehaviour
         {
 			InitializeChapterSpeedRunScreen();
             currentChapterGridLayout = speedRunSelectionParent;
-			// A listener is added on each visit without removing earlier ones, so the click
-			// handler runs once per visit; it reads currentChapter when clicked.
+			// Earlier visits' listener is removed first, so the click handler runs once; it reads
+			// currentChapter when clicked.
+			speedRunSelectionParent.GetChild(1).GetChild(3).GetComponent<Button>().onClick.RemoveAllListeners();
 			speedRunSelectionParent.GetChild(1).GetChild(3).GetComponent<Button>().onClick.AddListener(() => UIScript.Instance.SpeedRunChapterClick(currentChapter));
 		}
         currentChapterGridLayout.gameObject.SetActive(true);

@@ -62,4 +62,12 @@ public class TimingSpike : MonoBehaviour
     {
         
     }
+
+    void OnDestroy()
+    {
+        if (seq != null)
+        {
+            seq.Kill();
+        }
+    }
 }

@@ -505,9 +505,9 @@ public class UIScript : MonoBehaviour {
 		GameManager.Instance.completionScreen = false;
 		TweenAnimations.Instance.BlackScreenAndFade();
 		Instance.OnButtonTap();
-        // The boss is reset on every quit path, including demo and speed run, which show a
-        // confirmation screen instead of leaving.
-        if (GameManager.Instance.boss != null)
+        // The boss is reset only where the level is left at once; demo and speed run show a
+        // confirmation screen instead, whose No resumes play with the boss where it was.
+        if (GameManager.Instance.boss != null && GameManager.Instance.gameMode != GameMode.Demo && GameManager.Instance.gameMode != GameMode.SpeedRun)
         {
 			GameManager.Instance.boss.ResetBoss();
         }

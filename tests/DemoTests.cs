@@ -44,6 +44,8 @@ public class DemoTests : SceneTest
         Run("press " + Quit + "No", "wait 0.5");
         Assert.False(Game.demoQuitScreen.gameObject.activeSelf);
         Assert.True(SpeedPlayer.Instance.isPlaying);
+        // The boss goes on along its path (182, out to 178 and back) rather than waiting at its start.
+        Assert.True(Game.boss.transform.position.x < 181);
 
         Run("key escape", "wait 0.5", "press " + Quit + "Yes", "wait 1");
         Assert.False(Game.demoQuitScreen.gameObject.activeSelf);

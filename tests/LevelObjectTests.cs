@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +59,39 @@ public class LevelObjectTests : PlayTest
         Assert.True(Player.velocity.y < 0);
         Jump();
         Assert.True(Player.velocity.y > 10);
+    }
+
+    [Fact]
+    public void AFastForwardTurretResetInItsWarmUpFiresOnceASecond()
+    {
+        Launch();
+        PlayerPrefManager.Instance.SetLevelUnlocked(1, 2);
+        Launch();
+        Resources.Load<GameObject>("Levels/1/2").transform.Find("Turret").GetComponent<BulletScript>().fastForward = true;
+        PlayLevel(1, 2);
+        GameManager.Instance.HandlePlayerDeath();
+        Run("wait 4.5");
+        Transform turret = Level.Find("Turret");
+        List<GameObject> bullets = new List<GameObject>();
+        foreach (Transform parent in new[] { turret, turret.Find("BulletPool") })
+        {
+            for (int i = 0; i < parent.childCount; i++)
+            {
+                if (parent.GetChild(i).name == "Bullet(Clone)") bullets.Add(parent.GetChild(i).gameObject);
+            }
+        }
+        Assert.Equal(3, bullets.Count);
+        int shots = 0;
+        for (int frame = 0; frame < 240; frame++)
+        {
+            bool[] was = bullets.ConvertAll(b => b.activeSelf).ToArray();
+            Engine.Step();
+            for (int i = 0; i < bullets.Count; i++)
+            {
+                if (!was[i] && bullets[i].activeSelf) shots++;
+            }
+        }
+        Assert.InRange(shots, 3, 5);
     }
 
     [Fact]

@@ -172,7 +172,12 @@ public class ModesTests : SceneTest
         Launch();
         OpenChapter(1, "SpeedRun");
         Assert.Equal("0:00:00:00", Label(Levels + "SpeedRun/Record/Best/Value"));
-        Run("press " + Levels + "SpeedRun/Record/Play", "wait 1", "slider 50", "wait 5", "key escape");
+        // A second visit to the tab still starts the run once: level 1-1 and its boss are set up once.
+        Run("press " + Levels + "TopSegment/Hard", "press " + Levels + "TopSegment/SpeedRun");
+        log.Clear();
+        Run("press " + Levels + "SpeedRun/Record/Play");
+        Assert.Single(log, l => l == "Init Called");
+        Run("wait 1", "slider 50", "wait 5", "key escape");
         Assert.Equal(CurrentScreen.SpeedRunQuitScreen, Screen);
         float time = UIScript.Instance.secondsToComplete;
         Run("wait 1");

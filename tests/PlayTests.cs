@@ -70,10 +70,18 @@ public class PlayTests : PlayTest
         Assert.True(saved.GetTimedLevelUnlocked(1, 1));
         Assert.Contains("New score= 3.", log);
 
+        SpriteRenderer leftSpike = Level.Find("TimingSpike").GetComponent<SpriteRenderer>();
         Run("press " + Completion + "/BottomPanel/Next", "wait 1");
         Assert.Equal(2, GameManager.Instance.CurrentLevelInt);
         Assert.True(Player.isPlaying);
         Assert.False(Host.Find("HomeCanvas/LevelSelectionScreen/Levels/0/1/Lock").gameObject.activeSelf);
+        // The level left behind no longer blinks its timing spike.
+        bool shown = leftSpike.enabled;
+        for (int i = 0; i < 5; i++)
+        {
+            Run("wait 0.5");
+            Assert.Equal(shown, leftSpike.enabled);
+        }
     }
 
     [Fact]

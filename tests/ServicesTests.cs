@@ -149,7 +149,7 @@ public class ServicesTests : SceneTest
         Assert.Equal(0, NPBinding.GameServices.Reported["Leaderboard_Stars"]);
         Run("click UIScript.PlayButtonClick", "wait 0.5", "press PopupCanvas/BottomOverlayPanel/GameServices/Leaderboard", "wait 0.1",
             "press PopupCanvas/BottomOverlayPanel/GameServices/Achievements", "wait 0.1");
-        Assert.Contains(log, l => l.StartsWith("[GameServices] leaderboard view opened"));
+        Assert.Contains("[GameServices] leaderboard view opened: Leaderboard_Stars", log);
         Assert.Contains("Leaderboard view dismissed.", log);
         Assert.Contains("[GameServices] achievements view opened", log);
         Assert.Contains("Achievements view dismissed.", log);

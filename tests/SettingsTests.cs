@@ -50,6 +50,9 @@ public class SettingsTests : SceneTest
         Assert.InRange(SpeedPlayer.Instance.transform.position.x, 15, 25);
         Run("touch began 1500 400 1", "wait 0.1");
         Assert.True(SpeedPlayer.Instance.transform.position.y > 1);
+        // A touch just inside the left margin band puts the slider at the band's edge.
+        Run("touch ended 700 400", "touch began 320 400");
+        Assert.Equal(50 + 300 - 960, InputScript.Instance.floatingControls.floatingSlider.anchoredPosition.x);
     }
 
     [Fact]
