@@ -27,6 +27,7 @@ public class BgParent : MonoBehaviour
 
     public List<int> randForRows;
     public List<float> rowTiming;
+    Sequence randSeq;
     void Start()
     {
         BGParent = transform.GetChild(0);
@@ -139,9 +140,9 @@ public class BgParent : MonoBehaviour
     /// </summary>
     public void ChangeRandOrder()
     {
-        Sequence seq = DOTween.Sequence();
-        seq.AppendInterval(1f);
-        seq.AppendCallback(() =>
+        randSeq = DOTween.Sequence();
+        randSeq.AppendInterval(1f);
+        randSeq.AppendCallback(() =>
         {
             for (int i = 0; i < randForRows.Count; i++)
             {
@@ -153,8 +154,8 @@ public class BgParent : MonoBehaviour
                 }
             }
         });
-        // Loops without end, and calling this again starts a second loop alongside the first.
-        seq.SetLoops(-1);
+        // Loops without end, until Reset kills it.
+        randSeq.SetLoops(-1);
     }
 
     /// <summary>
@@ -165,6 +166,10 @@ public class BgParent : MonoBehaviour
         if (BGParent == null)
         {
             BGParent = transform.GetChild(0);
+        }
+        if (randSeq != null)
+        {
+            randSeq.Kill();
         }
         // Goes backwards while destroying; Destroy is deferred, so the old tiles are still counted
         // as children until the end of the frame.

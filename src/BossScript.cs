@@ -11,7 +11,7 @@ public class BossScript : MonoBehaviour
     public float unitSpeed;
     public Vector3[] localWaypoints;
     Vector3[] globalWaypoints;
-    Vector2 startPos;
+    Vector3 startPos;
 
     Sequence seq;
 

@@ -77,7 +77,7 @@ public class CheckPointSkipManagerScript : MonoBehaviour
         skip = false;
 
         uiText.text = LanguageManagerScript.Instance.enableCheckPointString;
-        if (!LivesManagerScript.Instance.infiniteLives && !PlayerPrefManager.Instance.GetCheckPointStatus(GameManager.Instance.CurrentChapterInt, GameManager.Instance.CurrentLevelInt))
+        if (!GameManager.Instance.disableAd && !LivesManagerScript.Instance.infiniteLives && !PlayerPrefManager.Instance.GetCheckPointStatus(GameManager.Instance.CurrentChapterInt, GameManager.Instance.CurrentLevelInt))
         {
             // " _" marks that a rewarded ad is required. CheckAndRemoveVideoIcon looks for this
             // suffix.
@@ -107,7 +107,7 @@ public class CheckPointSkipManagerScript : MonoBehaviour
         skip = true;
 
         uiText.text = LanguageManagerScript.Instance.skipLevelString;
-        if (!LivesManagerScript.Instance.infiniteLives && !PlayerPrefManager.Instance.GetSkipStatus(GameManager.Instance.CurrentChapterInt, GameManager.Instance.CurrentLevelInt))
+        if (!GameManager.Instance.disableAd && !LivesManagerScript.Instance.infiniteLives && !PlayerPrefManager.Instance.GetSkipStatus(GameManager.Instance.CurrentChapterInt, GameManager.Instance.CurrentLevelInt))
         {
             uiText.text += " _";
         }

@@ -639,6 +639,7 @@ public class GameManager : MonoBehaviour
 
     public void ShowHomeScreen(bool showChapterSelection = false, bool homeAudio = true)
     {
+        bool fromDemo = gameMode == GameMode.Demo;
         checkPointEnabled = false;
         isAdPlaying = false;
         initAudio = false;
@@ -700,9 +701,8 @@ public class GameManager : MonoBehaviour
                 HomeScreenScript.Instance.ShowHome();
             }
         }
-        // gameMode was switched to Normal in the demo branch above, so this check never passes
-        // after a demo exit.
-        if (CurrentChapter != null && gameMode == GameMode.Demo)
+        // gameMode was switched to Normal in the demo branch above, so the mode on entry is checked.
+        if (CurrentChapter != null && fromDemo)
         {
             CurrentChapter.gameObject.SetActive(false);
         }

@@ -377,6 +377,13 @@ public class HomeCanvasAnimations : MonoBehaviour
         speedStartPlay.transform.localScale = Vector2.one;
         speedEndDone.transform.localScale = Vector2.one;
         livesBuy.transform.localScale = Vector2.one;
+        chapterSpeedRunPlayBumpOnly.localScale = Vector2.one;
+        chapCompRate.transform.localScale = Vector2.one;
+        gameCompNext.transform.localScale = Vector2.one;
+        languageHome.transform.localScale = Vector2.one;
+        creditsTitle.transform.localScale = Vector2.one;
+        settingsCredit.transform.localScale = Vector2.one;
+        premiumBuy.transform.localScale = Vector2.one;
         // Stopping also silences the home music, which HomeScreenAnimation starts again.
         AudioManager.Instance.HomeBGM.Stop();
         isPlaying = false;
@@ -400,21 +407,22 @@ public class HomeCanvasAnimations : MonoBehaviour
 
     /// <summary>
     /// Fades every collected image and text to the chapter colour, and every "Avoid" image to the
-    /// back colour, over 0.1 s. The tweens are joined into homeSeq.
+    /// back colour, over 0.1 s. It runs from homeSeq's own callbacks, when homeSeq is already
+    /// playing and takes no more tweens, so each fade plays on its own.
     /// </summary>
     private void SetColor(Color color, Color backColor)
     {
         for (int i = 0; i < images.Count; i++)
         {
-            homeSeq.Join(images[i].DOColor(color, 0.1f).SetEase(Ease.Linear));
+            images[i].DOColor(color, 0.1f).SetEase(Ease.Linear);
         }
         for (int i = 0; i < texts.Count; i++)
         {
-            homeSeq.Join(texts[i].DOColor(color, 0.1f).SetEase(Ease.Linear));
+            texts[i].DOColor(color, 0.1f).SetEase(Ease.Linear);
         }
         for (int i = 0; i < avoidBack.Count; i++)
         {
-            homeSeq.Join(avoidBack[i].DOColor(backColor, 0.1f).SetEase(Ease.Linear));
+            avoidBack[i].DOColor(backColor, 0.1f).SetEase(Ease.Linear);
         }
     }
 

@@ -74,16 +74,15 @@ public class RotatingSpikeScript : MonoBehaviour
             for (int i = 0; i < localWaypoints.Length; i++)
             {
                 // In play mode the waypoints are frozen at Start, so moving the object later does
-                // not move the marks.
-                Vector3 globalWaypointPos = (Application.isPlaying) ? globalWaypoints[i] : localWaypoints[i] + transform.position;
+                // not move the marks; before Start they are drawn from the current position.
+                Vector3 globalWaypointPos = (Application.isPlaying && globalWaypoints != null) ? globalWaypoints[i] : localWaypoints[i] + transform.position;
                 Gizmos.DrawLine(globalWaypointPos - Vector3.up * size, globalWaypointPos + Vector3.up * size);
                 Gizmos.DrawLine(globalWaypointPos - Vector3.left * size, globalWaypointPos + Vector3.left * size);
             }
 
             Gizmos.color = Color.green;
 
-            // The end marks sit 5 units from the world origin, not from the spike; for 90 degrees
-            // the mark is at (0, 5).
+            // The end marks sit 5 units from the spike; for 90 degrees the mark is 5 units above it.
             float startX = 5f * Mathf.Cos(Mathf.Deg2Rad * startAngle);
             float startY = 5f * Mathf.Sin(Mathf.Deg2Rad * startAngle);
 
@@ -91,8 +90,8 @@ public class RotatingSpikeScript : MonoBehaviour
             float endY = 5f * Mathf.Sin(Mathf.Deg2Rad * endAngle);
 
 
-            Vector3 startPos = new Vector3(startX, startY);
-            Vector3 endPos = new Vector3(endX, endY);
+            Vector3 startPos = transform.position + new Vector3(startX, startY);
+            Vector3 endPos = transform.position + new Vector3(endX, endY);
 
             Gizmos.DrawLine(startPos - Vector3.up * size, startPos + Vector3.up * size);
             Gizmos.DrawLine(startPos - Vector3.left * size, startPos + Vector3.left * size);
