@@ -505,12 +505,6 @@ public class UIScript : MonoBehaviour {
 		GameManager.Instance.completionScreen = false;
 		TweenAnimations.Instance.BlackScreenAndFade();
 		Instance.OnButtonTap();
-        // The boss is reset only where the level is left at once; demo and speed run show a
-        // confirmation screen instead, whose No resumes play with the boss where it was.
-        if (GameManager.Instance.boss != null && GameManager.Instance.gameMode != GameMode.Demo && GameManager.Instance.gameMode != GameMode.SpeedRun)
-        {
-			GameManager.Instance.boss.ResetBoss();
-        }
 		if (GameManager.Instance.gameMode == GameMode.Demo)
         {
 			DemoQuitScreenShow();
@@ -521,6 +515,12 @@ public class UIScript : MonoBehaviour {
         }
 		else
         {
+			// The boss is reset only here, where the level is left at once; demo and speed run show
+			// a confirmation screen instead, whose No resumes play with the boss where it was.
+			if (GameManager.Instance.boss != null)
+			{
+				GameManager.Instance.boss.ResetBoss();
+			}
 			AnalayticsManagerScript.Instance.LevelQuitEvent(GameManager.Instance.CurrentChapterInt, GameManager.Instance.CurrentLevelInt, deathCount, GameManager.Instance.gameMode, GameManager.Instance.checkPointEnabled);
 			GameManager.Instance.ShowHomeScreen(false);
 		}
