@@ -78,8 +78,8 @@ public class BgParent : MonoBehaviour
         }
         else if (type == BGType.Triangle)
         {
-            // a is both the row index and the starting sorting order, so lower rows draw on top.
-            int a = 0;
+            // row is also the starting sorting order, so lower rows draw on top.
+            int row = 0;
             randForRows = new List<int>();
             rowTiming = new List<float>();
             // Rows are 4 units apart and triangles 14.14 units apart, and each row appends one
@@ -99,13 +99,13 @@ public class BgParent : MonoBehaviour
                     bg.rightX = triEndPoint.x;
                     bg.topY = triStartPoint.y;
                     bg.bottomY = triEndPoint.y;
-                    bg.transform.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = a;
-                    bg.transform.GetChild(1).GetComponent<SpriteRenderer>().sortingOrder = a;
-                    bg.row = a;
+                    bg.transform.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = row;
+                    bg.transform.GetChild(1).GetComponent<SpriteRenderer>().sortingOrder = row;
+                    bg.row = row;
                     bg.colorRand = ran;
                     bg.Initialize();
                 }
-                a++;
+                row++;
             }
             // Keeps re-randomising the row colours while the triangle tiles are running.
             ChangeRandOrder();

@@ -563,9 +563,9 @@ public class GameManager : MonoBehaviour
             }
             else if (levelParent.GetChild(i).CompareTag("Broken"))
             {
-                BrokenTileScript crouchScript = levelParent.GetChild(i).GetComponent<BrokenTileScript>();
-                crouchScript.Reset();
-                crouchScript.gameObject.SetActive(true);
+                BrokenTileScript brokenTile = levelParent.GetChild(i).GetComponent<BrokenTileScript>();
+                brokenTile.Reset();
+                brokenTile.gameObject.SetActive(true);
             }
             else if (levelParent.GetChild(i).name.Contains("Tutorial"))
             {

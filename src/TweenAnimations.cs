@@ -20,7 +20,7 @@ public class TweenAnimations : MonoBehaviour
     public ParticleSystem playerDeath;
 
     public Sequence cameraSeq;
-    Sequence airJumpSeq, playerJumpSeq, startCollectSeq, playerSeq, hapticTimerSeq, screenBlackSeq, partScreenBlackSeq
+    Sequence airJumpSeq, playerJumpSeq, starCollectSeq, playerSeq, hapticTimerSeq, screenBlackSeq, partScreenBlackSeq
         , jumpSeq, connectionSeq, tutorialAnim, resumeAnim;
     private void Awake()
     {
@@ -237,8 +237,8 @@ public class TweenAnimations : MonoBehaviour
 
     public void StarCollectNewEffect( Vector3 position )
     {
-        if(startCollectSeq != null)
-            startCollectSeq.Kill();
+        if(starCollectSeq != null)
+            starCollectSeq.Kill();
 
         // Children 0 and 1 are set back to scale 1 because a killed run may have left them at any
         // scale, down to 0.
@@ -246,18 +246,18 @@ public class TweenAnimations : MonoBehaviour
 
         starCollectNewEffectParent.transform.position = position;
         starCollectNewEffectParent.gameObject.SetActive( true );
-        startCollectSeq = DOTween.Sequence();
+        starCollectSeq = DOTween.Sequence();
         starCollectNewEffectParent.GetChild(2).GetComponent<ParticleSystem>().Play();
         // Child 0 pops to 1.5 and back to 0 over 0.3 s. Child 1 grows to 5 alongside the shrink,
         // then falls to 0 over 0.2 s. The 0.9 s tail keeps the parent active, which gives child
         // 2's particles time to play out before it is hidden.
-        startCollectSeq.Append( starCollectNewEffectParent.GetChild( 0 ).DOScale( 1.5f, 0.15f ) );
-        startCollectSeq.Append(starCollectNewEffectParent.GetChild( 0 ).DOScale( 0, 0.15f ) );
-        startCollectSeq.Join( starCollectNewEffectParent.GetChild( 1 ).DOScale( 5, 0.3f ) );
-        startCollectSeq.Append( starCollectNewEffectParent.GetChild( 1 ).DOScale( 0, 0.2f ) );
-        startCollectSeq.AppendInterval( 0.9f );
-        startCollectSeq.SetEase( Ease.Linear );
-        startCollectSeq.OnComplete( () =>
+        starCollectSeq.Append( starCollectNewEffectParent.GetChild( 0 ).DOScale( 1.5f, 0.15f ) );
+        starCollectSeq.Append(starCollectNewEffectParent.GetChild( 0 ).DOScale( 0, 0.15f ) );
+        starCollectSeq.Join( starCollectNewEffectParent.GetChild( 1 ).DOScale( 5, 0.3f ) );
+        starCollectSeq.Append( starCollectNewEffectParent.GetChild( 1 ).DOScale( 0, 0.2f ) );
+        starCollectSeq.AppendInterval( 0.9f );
+        starCollectSeq.SetEase( Ease.Linear );
+        starCollectSeq.OnComplete( () =>
         {
             starCollectNewEffectParent.gameObject.SetActive(false);
         } );
