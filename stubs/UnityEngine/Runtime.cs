@@ -48,7 +48,6 @@ namespace UnityEngine
 
         public static bool touchPressureSupported;
         public static Touch[] touches => touchList.ToArray();
-        public static int touchCount => touchList.Count;
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
         public static void PressKey(KeyCode key) => down.Add(key);
@@ -98,11 +97,9 @@ namespace UnityEngine
     {
         public static int targetFrameRate;
         public static bool isPlaying => true;
-        public static readonly List<string> OpenedURLs = new List<string>();
 
         public static void OpenURL(string url)
         {
-            OpenedURLs.Add(url);
             Debug.Log("[Application] OpenURL " + url);
         }
     }
@@ -110,7 +107,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Output(message == null ? "Null" : Convert.ToString(message, CultureInfo.InvariantCulture));
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
     }
 
@@ -145,7 +141,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
         public static void SetInt(string key, int value) => Values[key] = value.ToString(CultureInfo.InvariantCulture);
         public static void SetFloat(string key, float value) => Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
         public static void SetString(string key, string value) => Values[key] = value;

@@ -49,7 +49,6 @@ namespace UnityEngine
             set => localRot = Quaternion.Euler(value);
         }
 
-        public Vector3 lossyScale => parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl);
 
         public Vector3 TransformPoint(Vector3 p)
         {
